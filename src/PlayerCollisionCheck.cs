@@ -23,7 +23,7 @@ public class PlayerCollisionCheck : MonoBehaviour {
 		// Touching a wall hands control over to the player's ragdoll handling.
 		if(collision.collider.tag == "wall")
 		{
-			player.SendMessage("StartRagdoll");
+			player.SendMessage("EnableRagdoll");
 		}
 	}
 

@@ -30,7 +30,7 @@ public class RoadObjects : MonoBehaviour {
 			if(ObjectList.Length > 0){
 				GameObject prefab = ObjectList[0];
 				// Up to three reshuffles try to avoid repeating the previous piece; a repeat is
-				// still possible, and the last shuffle does not change the prefab.
+				// still possible.
 				if((prefab == LastPiece)){
 					Utils.Shuffle<GameObject>(ref ObjectList);
 					prefab = ObjectList[0];
@@ -39,6 +39,7 @@ public class RoadObjects : MonoBehaviour {
 						prefab = ObjectList[0];
 						if((prefab == LastPiece)){
 							Utils.Shuffle<GameObject>(ref ObjectList);
+							prefab = ObjectList[0];
 						}
 					}
 				}
