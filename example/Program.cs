@@ -91,7 +91,7 @@ public static class Program
 			$"speed={player.PlayerSpeed} anim={player.PlayerAnimator.state} menu={game.MainMenu} gameOver={game.GameOverB} best={game.BestScore} screen={screen} " +
 			$"error=\"{game.errorText.text}\"({game.ErrorPanel.GetComponent<Animator>().state}) " +
 			$"music={(game.GetComponent<AudioSource>().isPlaying ? "on" : "off")} sounds={(game.SoundsOn ? "on" : "off")} " +
-			$"roadPieces={UnityEngine.Object.FindObjectsOfType<WorldObject>().Length} pieces={pieces} " +
+			$"ragdoll={(GameObject.Find("Head").GetComponent<Collider>().enabled ? "on" : "off")} roadPieces={UnityEngine.Object.FindObjectsOfType<WorldObject>().Length} pieces={pieces} " +
 			$"bend=h{bend.f_hbend:0.00000},v{bend.f_vbend:0.00000},z{bend.f_zbend:0.00}";
 	}
 }
