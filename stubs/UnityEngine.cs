@@ -126,8 +126,8 @@ namespace UnityEngine
 		[NonSerialized] internal bool awake, started;
 
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-		public string name { get => gameObject.name; set => gameObject.name = value; }
+		public string tag => gameObject.tag;
+		public string name => gameObject.name;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -246,11 +246,7 @@ namespace UnityEngine
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
-		{
-			if (ignore) ignored.Add((a, b));
-			else ignored.Remove((a, b));
-		}
+		public static void IgnoreCollision(Collider a, Collider b) => ignored.Add((a, b));
 
 		/// <summary>Sends the enter messages of the pairs whose boxes newly overlap.</summary>
 		internal static void Step()

@@ -132,7 +132,7 @@ namespace UnityEngine
 	public class Material : Object { }
 
 	public enum KeyCode { Space, Q, W, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{

@@ -17,6 +17,7 @@ public class GameTests
 		Assert.All(z.Skip(1).Zip(z, (next, previous) => next - previous), gap => Assert.Equal(16f, gap, 3));
 		Assert.True(Shader.IsKeywordEnabled("BEND_ON"));
 		Assert.Equal(game.GetComponent<BendControl>().f_zbend, Shader.GetGlobalFloat("_SPREAD"));
+		Assert.Equal(0.5f, Shader.GetGlobalColor("_GAMECOLOR").g, 2);
 
 		PlayerPrefs.SetInt("Player Score", 7);
 		PlayerPrefs.SetInt("Sounds", 1);
