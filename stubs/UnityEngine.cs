@@ -117,6 +117,7 @@ namespace UnityEngine
 				if (was[i]) Host.Disable(tree[i]);
 				else foreach (Component c in tree[i].components.ToArray()) Host.Wake(c);
 			}
+			Host.StopDead();
 		}
 	}
 
@@ -397,8 +398,10 @@ namespace UnityEngine
 		internal static void Disable(GameObject go)
 		{
 			foreach (MonoBehaviour c in go.components.OfType<MonoBehaviour>().ToArray()) Call(c, "OnDisable");
-			routines.RemoveAll(r => !Running(r));
 		}
+
+		/// <summary>Drops the routines that ended or whose object was destroyed or deactivated.</summary>
+		internal static void StopDead() => routines.RemoveAll(r => !Running(r));
 
 		static void Kill(Object obj)
 		{
@@ -416,7 +419,7 @@ namespace UnityEngine
 				objects.Remove(go);
 			}
 			root.transform.SetParent(null, false);
-			routines.RemoveAll(r => !Running(r));
+			StopDead();
 		}
 
 		internal static MethodInfo Find(Type type, string name, int parameters)
@@ -480,7 +483,7 @@ namespace UnityEngine
 					: true;
 				if (ready) Step(c);
 			}
-			routines.RemoveAll(r => !Running(r));
+			StopDead();
 		}
 
 		/// <summary>Copies the hierarchy with its components' fields, pointing references into it at the copies.</summary>
