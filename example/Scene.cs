@@ -139,8 +139,9 @@ public static class Scene
 
 		Make("Sky").AddComponent<SkyRotator>().RotationSpeed = 100;
 		// Off the track: the missile flies into the crate in its way.
-		Make("Missile", null, -5, 1, 0).AddComponent<Missile>().hitFX = hitFX;
-		GameObject.Find("Missile").AddComponent<Collider>().isTrigger = true;
+		GameObject missile = Make("Missile", null, -5, 1, 0);
+		missile.AddComponent<Missile>().hitFX = hitFX;
+		missile.AddComponent<Collider>().isTrigger = true;
 		Piece("Crate", "Destroyable", true).transform.position = new Vector3(-5, 1, 3);
 		return controller;
 	}
