@@ -12,9 +12,8 @@ public class GameTests
 		Assert.True(game.SoundsOn);
 		Assert.False(game.MenuSounds.mute);
 		Assert.True(game.GetComponent<AudioSource>().isPlaying);
-		float[] z = UnityEngine.Object.FindObjectsOfType<WorldObject>().Select(w => w.transform.position.z).OrderBy(v => v).ToArray();
-		Assert.Equal(6, z.Length);
-		Assert.All(z.Skip(1).Zip(z, (next, previous) => next - previous), gap => Assert.Equal(16f, gap, 3));
+		Assert.Equal(6, UnityEngine.Object.FindObjectsOfType<WorldObject>().Length);
+		Play.AssertPiecesBackToBack();
 		Assert.True(Shader.IsKeywordEnabled("BEND_ON"));
 		Assert.Equal(game.GetComponent<BendControl>().f_zbend, Shader.GetGlobalFloat("_SPREAD"));
 		Assert.Equal(0.5f, Shader.GetGlobalColor("_GAMECOLOR").g, 2);

@@ -41,5 +41,12 @@ static class Play
 		return piece;
 	}
 
+	/// <summary>The road pieces lie back to back, pieceSize (16) apart.</summary>
+	public static void AssertPiecesBackToBack()
+	{
+		float[] z = UnityEngine.Object.FindObjectsOfType<WorldObject>().Select(w => w.transform.position.z).OrderBy(v => v).ToArray();
+		Assert.All(z.Skip(1).Zip(z, (next, previous) => next - previous), gap => Assert.Equal(16f, gap, 3));
+	}
+
 	public static bool Logged(string line) => Host.Log.Contains(line);
 }

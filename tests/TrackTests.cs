@@ -22,8 +22,7 @@ public class TrackTests
 		Assert.Equal(0, Coloured);
 		Assert.Equal(6, Pieces.Length);
 		Assert.Contains(Pieces, p => !first.Contains(p));
-		float[] z = Pieces.Select(p => p.transform.position.z).OrderBy(v => v).ToArray();
-		Assert.All(z.Skip(1).Zip(z, (next, previous) => next - previous), gap => Assert.Equal(16f, gap, 2));
+		Play.AssertPiecesBackToBack();
 
 		Play.Do("click Game StartGame");
 		Play.Frames(40);
