@@ -15,6 +15,10 @@ public class PlayerController : MonoBehaviour {
 	/// Lane index: -1 left, 0 middle, 1 right; MovePos sits at x -2.5, 0 or 2.5 to match.
 	/// </summary>
 	int playerPos;
+	/// <summary>
+	/// Swap state, kept apart from the lane: 0 rotates once on the next swap, 1 rotates twice.
+	/// </summary>
+	int swapPos;
 	private Vector3 MovePos;
 	public int JumpHeight = 250;
 	public float JumpAirTime = 0.75f;
@@ -82,22 +86,20 @@ public class PlayerController : MonoBehaviour {
 		// last swap or jump.
 		if(CanJump){
 
-			if(playerPos == 0)
+			if(swapPos == 0)
 			{
 
 				anim.Play("rotateOnce");
-				MovePos = new Vector3(0.0f, 0.0f, 0.0f);
-				playerPos = 1;
+				swapPos = 1;
 				if(gameObj.GetComponent <GameController>().SoundsOn){
 					gameObject.GetComponent<AudioSource>().Play ();
 				}
 				
 			}
-			else if(playerPos == 1)
+			else if(swapPos == 1)
 			{
 				anim.Play("rotateTwice");
-				MovePos = new Vector3(0.0f, 0.0f, 0.0f);
-				playerPos = 0;
+				swapPos = 0;
 				if(gameObj.GetComponent <GameController>().SoundsOn){
 					gameObject.GetComponent<AudioSource>().Play ();
 				}

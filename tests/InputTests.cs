@@ -12,15 +12,13 @@ public class InputTests
 		Play.Start();
 		Play.Do("click Game StartGame");
 		Play.Do("key q");
-		// The first touch also swaps, which puts the player in the middle lane.
-		Play.Do("swipe left");
 		Play.Do("swipe left 0.3");
 		Play.Frames(20);
 		Assert.Equal(0f, X, 2);
 
+		Play.Do("swipe left");
 		Play.Frames(30);
-		Play.Do("swipe left");
-		Play.Do("swipe left");
+		Assert.Equal(-2.5f, X, 2);
 		Play.Do("swipe left");
 		Play.Frames(30);
 		Assert.Equal(-2.5f, X, 2);
@@ -41,8 +39,12 @@ public class InputTests
 		Play.Do("tap");
 		Assert.Equal("rotateOnce", animator.state);
 		Assert.True(Play.Player.GetComponent<AudioSource>().isPlaying);
+		// A swap leaves the lane as it is, so a swipe right still leads to the right lane.
+		Play.Do("swipe right");
+		Play.Frames(20);
+		Assert.Equal(2.5f, X, 2);
 		Play.Do("key space");
-		Assert.Equal("rotateOnce", animator.state);
+		Assert.Equal("player_right", animator.state);
 		Play.Frames(45);
 		Play.Do("key space");
 		Assert.Equal("rotateTwice", animator.state);

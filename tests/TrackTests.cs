@@ -104,7 +104,6 @@ public class TrackTests
 		GameController game = Play.Start();
 		Play.Do("click Game StartGame");
 		Play.Do("swipe left");
-		Play.Do("swipe left");
 		Play.Frames(240);
 		Assert.Equal("继续努力", game.errorText.text);
 		Assert.True(game.GameOverScreen.activeSelf);
