@@ -143,36 +143,36 @@ public class GameController : MonoBehaviour
 			BestScore = player.GetComponent<PlayerController>().CoinsCollected;
 			PlayerPrefs.SetInt ("Player Score", BestScore);
 			PlayerPrefs.Save ();
-			if ((Playerscore>=10)&(Playerscore<50)) {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_10", Playerscore, (bool success) =>
+			if (Playerscore>=10) {
+                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_10", 100.0, (bool success) =>
                     {
                         // handle success or failure
                     });             
             }
-                if ((Playerscore >= 50) & (Playerscore < 100))
+                if (Playerscore >= 50)
                 {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_50", Playerscore, (bool success) =>
+                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_50", 100.0, (bool success) =>
                     {
                         // handle success or failure
                     });
                 }
-                if ((Playerscore >= 100) & (Playerscore < 500))
+                if (Playerscore >= 100)
                 {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_100", Playerscore, (bool success) =>
+                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_100", 100.0, (bool success) =>
                     {
                         // handle success or failure
                     });
                 }
-                if ((Playerscore >= 500) & (Playerscore < 1000))
+                if (Playerscore >= 500)
                 {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_500", Playerscore, (bool success) =>
+                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_500", 100.0, (bool success) =>
                     {
                         // handle success or failure
                     });
                 }
                 if (Playerscore >= 1000)
                 {
-                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_1000", Playerscore, (bool success) =>
+                    Social.ReportProgress("YOUR_ACHIEVEMENT_ID_1000", 100.0, (bool success) =>
                     {
                         // handle success or failure
                     });

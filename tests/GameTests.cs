@@ -54,7 +54,7 @@ public class GameTests
 		Play.Do("click Game StartGame");
 		Play.Player.CoinsCollected = 12;
 		Play.Do("click Game GameOver");
-		Assert.True(Play.Logged("ReportProgress YOUR_ACHIEVEMENT_ID_10 12"));
+		Assert.True(Play.Logged("ReportProgress YOUR_ACHIEVEMENT_ID_10 100"));
 		Assert.True(Play.Logged("ReportScore 12 YOUR_LEADERBOARD_ID"));
 		Assert.True(Play.Logged("Analytics gameOver Score=12"));
 		Assert.Equal(0f, Play.Player.PlayerSpeed);
@@ -71,15 +71,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void EachNewBestReportsTheAchievementOfItsBracketOnly()
+	public void EachNewBestUnlocksEveryAchievementItReaches()
 	{
 		Play.Start();
-		foreach ((int score, string id) in new[] { (9, null), (10, "10"), (50, "50"), (100, "100"), (500, "500"), (1000, "1000"), (20, null) }) {
+		foreach ((int score, string[] ids) in new[] { (9, new string[0]), (60, new[] { "10", "50" }), (20, new string[0]), (1000, new[] { "10", "50", "100", "500", "1000" }) }) {
 			Host.Log.Clear();
 			Play.Player.CoinsCollected = score;
 			Play.Do("click Game GameOver");
-			Assert.Equal(id == null ? 0 : 1, Host.Log.Count(l => l.StartsWith("ReportProgress")));
-			Assert.True(id == null || Play.Logged("ReportProgress YOUR_ACHIEVEMENT_ID_" + id + " " + score));
+			Assert.Equal(ids.Select(id => "ReportProgress YOUR_ACHIEVEMENT_ID_" + id + " 100"), Host.Log.Where(l => l.StartsWith("ReportProgress")));
 			Assert.True(Play.Logged("ReportScore " + score + " YOUR_LEADERBOARD_ID"));
 		}
 	}
