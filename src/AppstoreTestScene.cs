@@ -12,7 +12,11 @@ public class AppstoreTestScene : MonoBehaviour {
 		if (buttonName == "ViewApp") {
 			// Store links are only opened on a device; the editor just logs.
 			if (!Application.isEditor) {					
+				#if UNITY_IPHONE
+				Singleton<AppstoreHandler>.Instance.openAppInStore(m_appID_IOS);
+				#else
 				Singleton<AppstoreHandler>.Instance.openAppInStore(m_appID_Android);
+				#endif
 			} else {
 				Debug.Log("AppstoreTestScene:: Cannot view app in Editor.");
 			}		
