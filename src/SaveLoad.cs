@@ -25,9 +25,11 @@ public class SaveLoad : MonoBehaviour {
 		savedGames.Add(Game.current);
 		DataContractSerializer serializer = new DataContractSerializer(typeof(List<Game>));
 		FileStream file = File.Create (Application.persistentDataPath + "/savedGames.gd"); //you can call it anything you want
-		serializer.WriteObject(file, SaveLoad.savedGames);
-		// The file is closed only if writing succeeds; an exception leaves it open.
-		file.Close();
+		try {
+			serializer.WriteObject(file, SaveLoad.savedGames);
+		} finally {
+			file.Close();
+		}
 	}
 	
 	public static void Load(){
