@@ -136,8 +136,7 @@ public class GameController : MonoBehaviour
 
 	public void GameOver() {
 		EndShown+=1;
-		int Score = PlayerPrefs.GetInt ("Player Score");
-		BestScore = Score;
+		BestScore = PlayerPrefs.GetInt ("Player Score");
 		int Playerscore = player.GetComponent<PlayerController> ().CoinsCollected;
 		if (Playerscore > BestScore) {
 			BestScore = player.GetComponent<PlayerController>().CoinsCollected;
@@ -247,7 +246,7 @@ public class GameController : MonoBehaviour
 		IngameUI.SetActive(true);
 	}
 
-    private void rp(bool success)
+    private void ProcessAuthentication(bool success)
     {
         if (success)
         {
