@@ -21,8 +21,8 @@ public class Missile : MonoBehaviour {
 		speed = player.GetComponent<PlayerController> ().PlayerSpeed;
 		// Step rounded to 0.1 units; at speed 20 and 0.02 s it gives 0.4, and the missile moves
 		// half that.
-		float deltatT = Mathf.Round(Time.deltaTime * speed * 10.0f) / 10.0f;
-		transform.position = new Vector3 (transform.position.x, 1, transform.position.z + deltatT/2);
+		float step = Mathf.Round(Time.deltaTime * speed * 10.0f) / 10.0f;
+		transform.position = new Vector3 (transform.position.x, 1, transform.position.z + step/2);
 	}
 
 	void OnTriggerEnter(Collider other) {

@@ -5,7 +5,7 @@ public class ScoreBarAnim : MonoBehaviour {
 
 	public float minHeight;
 	public float maxHeight;
-	float randy;
+	float randomHeight;
 	Vector3 oldScale;
 	public  float speed = 1.0f;
 	void Start () {
@@ -23,11 +23,11 @@ public class ScoreBarAnim : MonoBehaviour {
 	/// Each call schedules the next one, so the bar keeps picking a new height every 0.3 s.
 	/// </summary>
 	void newValue(){
-		randy = Random.Range(minHeight, maxHeight);
+		randomHeight = Random.Range(minHeight, maxHeight);
 		oldScale = transform.localScale;
 		StartCoroutine(Wait(0.3f));
 		// With speed 1 the lerp jumps straight to the target height.
-		transform.localScale = Vector3.Lerp(oldScale, new Vector3(1, randy, 1), speed);
+		transform.localScale = Vector3.Lerp(oldScale, new Vector3(1, randomHeight, 1), speed);
 	}
 	
 	void FixedUpdate () {

@@ -16,12 +16,12 @@ public class SkyRotator : MonoBehaviour {
 	void Update () {
 		speed = player.GetComponent<PlayerController> ().PlayerSpeed;
 		// Step is rounded to 0.1 like Missile so the sky turns in step with the road's movement.
-		float deltatT = Mathf.Round(Time.deltaTime * speed * 10.0f) / 10.0f;
+		float step = Mathf.Round(Time.deltaTime * speed * 10.0f) / 10.0f;
 		float bend = game.GetComponent<BendControl> ().f_hbend*RotationSpeed;
 		float cbend = game.GetComponent<BendControl> ().f_vbend*10000;
 		transform.position = new Vector3 (transform.position.x, 0, transform.position.z);
 		// The turn goes against the horizontal bend, scaled by RotationSpeed.
-		deltatT *= -bend;
-		transform.Rotate (Vector3.up * deltatT*2);
+		step *= -bend;
+		transform.Rotate (Vector3.up * step*2);
 	}
 }

@@ -19,9 +19,9 @@ public class WorldPrefabLoader : MonoBehaviour
 			go.transform.localRotation = Quaternion.identity;
 			// Passing false keeps the prefab's local values, placing it at this object's origin.
 			go.transform.SetParent (transform, false);
-			float speedCal = UnityEngine.Random.Range (minHeight, maxHeight);
+			float extraHeight = UnityEngine.Random.Range (minHeight, maxHeight);
 			// The random height scales this object, and with it the new child.
-			transform.localScale += new Vector3(0,speedCal,0);
+			transform.localScale += new Vector3(0,extraHeight,0);
 			}
 	}
 }
