@@ -39,9 +39,9 @@ public bool GenerateRoadObj;
 	}
 	
 	/// <summary>
-	/// Called by name through SendMessage from WorldObject, so the name must stay as it is.
+	/// Called by name through SendMessage from WorldObject.
 	/// </summary>
-	public void GreateNew() {
+	public void CreateNew() {
 		if (gameObject.GetComponent<GameController> ().MainMenu == true) {
 			
 			GenerateRoadObj = false;

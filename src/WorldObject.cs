@@ -26,7 +26,7 @@ bool gen = true;
 		// With pieceSize 16, a piece is recycled once it reaches z -32.
 		if (Mathf.Round (transform.position.z) <= -(pSize*2)) {
 			// The replacement is requested before this piece is destroyed.
-			game.SendMessage ("GreateNew");
+			game.SendMessage ("CreateNew");
 			GameObject.Destroy (gameObject);
 		}
 		bool GameOverB = game.GetComponent<GameController> ().GameOverB;
