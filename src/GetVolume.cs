@@ -37,7 +37,7 @@ public class GetVolume : MonoBehaviour {
 			smooth[0] = 0.01f * a + 0.99f * smooth[1];
 			// Scales the smoothed level by 7, so a steady level of 0.1 gives a width factor of
 			// 0.7.
-			amp = smooth[0]*7*1;
+			amp = smooth[0]*7;
 			smooth[1]=smooth[0];
 
 		}

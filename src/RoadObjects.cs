@@ -11,7 +11,6 @@ public class RoadObjects : MonoBehaviour {
 	void Start () {
 		awake = true;
 		Game = GameObject.Find("Game");
-		bool Died = Game.GetComponent <GameController>().GameOverB;
 		generate = Game.GetComponent <WorldGenerator>().GenerateRoadObj;
 	}
 

@@ -18,7 +18,6 @@ public class SkyRotator : MonoBehaviour {
 		// Step is rounded to 0.1 like Missile so the sky turns in step with the road's movement.
 		float step = Mathf.Round(Time.deltaTime * speed * 10.0f) / 10.0f;
 		float bend = game.GetComponent<BendControl> ().f_hbend*RotationSpeed;
-		float cbend = game.GetComponent<BendControl> ().f_vbend*10000;
 		transform.position = new Vector3 (transform.position.x, 0, transform.position.z);
 		// The turn goes against the horizontal bend, scaled by RotationSpeed.
 		step *= -bend;

@@ -10,7 +10,6 @@ public GameObject[] ObjectList;
 public int pieceSize = 16;
 public int worldPieces;
 private GameObject lastGenPiece;
-private GameObject tempObj;
 private GameObject player;
 public GameObject GameOverScreen;
 
@@ -28,8 +27,7 @@ public bool GenerateRoadObj;
 			Utils.Shuffle<GameObject> (ref ObjectList);
 			if (ObjectList.Length > 0) {
 				GameObject prefab = ObjectList [0];
-				tempObj = (GameObject)Instantiate (prefab, new Vector3 (0, 0, i * pieceSize), Quaternion.identity);
-				lastGenPiece = tempObj;
+				lastGenPiece = (GameObject)Instantiate (prefab, new Vector3 (0, 0, i * pieceSize), Quaternion.identity);
 			}
 		}
 	}
@@ -61,8 +59,7 @@ public bool GenerateRoadObj;
 		Utils.Shuffle<GameObject> (ref ObjectList);
 		if (ObjectList.Length > 0) {
 			GameObject prefab = ObjectList [0];
-			tempObj = (GameObject)Instantiate (prefab, newPos, Quaternion.identity);
-			lastGenPiece = tempObj;
+			lastGenPiece = (GameObject)Instantiate (prefab, newPos, Quaternion.identity);
 		}
 
 	}

@@ -10,7 +10,7 @@ public class WorldPrefabLoader : MonoBehaviour
 	void Start ()
 	{
 		// The int overload returns 1 or 2, so a decoration appears half the time.
-		int randomNum = Mathf.RoundToInt(UnityEngine.Random.Range (1, 3));
+		int randomNum = UnityEngine.Random.Range (1, 3);
 		Utils.Shuffle<GameObject> (ref ObjectList);
 		if (ObjectList.Length > 0 && randomNum==1) {
 			GameObject prefab = ObjectList [0];

@@ -99,7 +99,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Round(float f) => (float)Math.Round(f);
-		public static int RoundToInt(float f) => (int)Math.Round(f);
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Clamp01(float value) => value < 0 ? 0 : value > 1 ? 1 : value;
