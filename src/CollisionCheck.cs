@@ -42,7 +42,7 @@ public class CollisionCheck : MonoBehaviour {
 		Destroy (obj.gameObject);
 	}
 
-	IEnumerator SetActive (float waitTime, GameObject obj)
+	IEnumerator WaitAndHide (float waitTime, GameObject obj)
 	{
 		yield return new WaitForSeconds (waitTime);
 		obj.SetActive (false);
@@ -69,7 +69,7 @@ public class CollisionCheck : MonoBehaviour {
 				CollectFX.SetActive (true);
 				// The collect effect is switched on for a quarter second and then hidden again for
 				// reuse.
-				StartCoroutine (SetActive (0.25f, CollectFX));
+				StartCoroutine (WaitAndHide (0.25f, CollectFX));
 				player.GetComponent<PlayerController>().CoinsCollected +=1;
 				// PLAY collect Sound
 				if ((!collect.isPlaying)&(game.GetComponent<GameController> ().SoundsOn)) {
@@ -83,7 +83,7 @@ public class CollisionCheck : MonoBehaviour {
 				WrongFX.transform.position = new Vector3 (other.transform.position.x, WrongFX.transform.position.y, WrongFX.transform.position.z);
 				WrongFX.GetComponent<ParticleSystem> ().startColor = new Color (1f, 0.1f, 0.1f, 1f);
 				WrongFX.SetActive (true);
-				StartCoroutine (SetActive (1f, WrongFX));
+				StartCoroutine (WaitAndHide (1f, WrongFX));
 				game.GetComponent<GameController> ().WrongPiece ();
 				StartCoroutine (WaitAndDestroy (0f, other.gameObject));
 				if ((!error.isPlaying)&(game.GetComponent<GameController> ().SoundsOn)) {
@@ -98,7 +98,7 @@ public class CollisionCheck : MonoBehaviour {
 				WrongFX.transform.position = new Vector3 (other.transform.position.x, WrongFX.transform.position.y, WrongFX.transform.position.z);
 
 				WrongFX.SetActive (true);
-				StartCoroutine (SetActive (1f, WrongFX));
+				StartCoroutine (WaitAndHide (1f, WrongFX));
 				game.GetComponent<GameController> ().WrongPiece ();
 				StartCoroutine (WaitAndDestroy (0f, other.gameObject));
 				if ((!error.isPlaying)&(game.GetComponent<GameController> ().SoundsOn)) {
@@ -111,7 +111,7 @@ public class CollisionCheck : MonoBehaviour {
 
 				//Make Effects
 				CollectFX.SetActive (true);
-				StartCoroutine (SetActive (0.25f, CollectFX));
+				StartCoroutine (WaitAndHide (0.25f, CollectFX));
 				player.GetComponent<PlayerController>().CoinsCollected +=1;
 				// PLAY collect Sound
 				if ((!collect.isPlaying)&(game.GetComponent<GameController> ().SoundsOn)) {

@@ -31,7 +31,7 @@ public class CollisionMissCheck : MonoBehaviour
         Game.GetComponent<GameController>().MissedPiece();
     }
 
-	IEnumerator SetActive (float waitTime, GameObject obj)
+	IEnumerator WaitAndHide (float waitTime, GameObject obj)
 	{
 		yield return new WaitForSeconds (waitTime);
 		obj.SetActive (false);
